@@ -1,0 +1,31 @@
+using Boo.Lang;
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Sits on a spawn point; a fireball hit passes that point's name to MueveNave, which handles the
+/// hit.
+/// </summary>
+[Serializable]
+public class messageSpawn : MonoBehaviour
+{
+	public virtual void Update()
+	{
+	}
+
+	public virtual void OnCollisionEnter(Collision collision)
+	{
+		string etiqueta = collision.gameObject.tag;
+		if (etiqueta == "fireBall")
+		{
+			UnityEngine.Object.Destroy((UnityEngine.Object)collision.gameObject);
+			// The GameObject name must be the slot number, because MueveNave parses it as an
+			// index.
+			MueveNave.objectName = ((UnityEngine.Object)((Component)this).gameObject).name;
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}
