@@ -27,12 +27,13 @@ namespace UnityEngine
 			GameObject fuente = original as GameObject ?? ((Component)original).gameObject;
 			GameObject copia = new GameObject(fuente.name + "(Clone)");
 			copia.tag = fuente.tag;
-			copia.transform.position = position;
-			copia.transform.rotation = rotation;
+			Transform lugar = copia.transform;
+			lugar.position = position;
+			lugar.rotation = rotation;
 			copia.componentes.Clear();
 			foreach (Component c in fuente.componentes)
 			{
-				Component nuevo = c is Transform ? copia.transform : c.Copia();
+				Component nuevo = c is Transform ? lugar : c.Copia();
 				nuevo.gameObject = copia;
 				nuevo.iniciado = false;
 				copia.componentes.Add(nuevo);
