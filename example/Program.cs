@@ -6,6 +6,12 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
+ServidorPuntajes servidor = ServidorPuntajes.activo = new ServidorPuntajes
+{
+	usuarioConectado = 7,
+	usuarios = { [7] = "Ana", [3] = "Beto", [5] = "Carla" },
+	mejores = { [3] = 1500, [5] = 900 },
+};
 PaginaWeb.id = "7";
 PaginaWeb.nombre = "Ana";
 Escenas.Registra();
@@ -31,6 +37,7 @@ while (enResultado < 20)
 		GameObject.Find("PuntajeDB").SendMessage("Puntaje");
 	}
 }
+Console.WriteLine("servidor: mejores " + string.Join(", ", servidor.mejores.Select(m => servidor.usuarios[m.Key] + " " + m.Value)));
 
 void Vuela()
 {
@@ -90,3 +97,4 @@ static float Valor(GameObject pieza) =>
 	pieza.GetComponent(typeof(ValorNulo)) != null ? 0f :
 	pieza.GetComponent(typeof(ValorUnCuarto)) != null ? 0.25f :
 	pieza.GetComponent(typeof(ValorTresCuartos)) != null ? 0.75f : 0.5f;
+

@@ -1,7 +1,9 @@
-// Stand-in for UnityEngine.WWW and WWWForm: a request to a host that no server answers fails as an
-// unreachable host does.
+// Stand-in for UnityEngine.WWW and WWWForm: each request, a GET with its query or a POST with its
+// form fields, goes to the score server's stand-in in the same process and is done at once. A host
+// that no server answers fails as an unreachable host does.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -24,7 +26,23 @@ namespace UnityEngine
 
 		public WWW(string url, WWWForm form)
 		{
-			error = "Couldn't resolve host name: " + new Uri(url).Host;
+			Uri direccion = new Uri(url);
+			ServidorPuntajes servidor = ServidorPuntajes.activo;
+			if (servidor == null || !ServidorPuntajes.hosts.Contains(direccion.Host))
+			{
+				error = "Couldn't resolve host name: " + direccion.Host;
+				return;
+			}
+			Dictionary<string, string> campos = direccion.Query.TrimStart('?').Split('&', StringSplitOptions.RemoveEmptyEntries)
+				.Select(par => par.Split('=', 2))
+				.ToDictionary(par => Uri.UnescapeDataString(par[0]), par => Uri.UnescapeDataString(par.Length > 1 ? par[1] : ""));
+			if (form != null) foreach (var campo in form.campos) campos[campo.Key] = campo.Value;
+			text = servidor.Atiende(direccion.AbsolutePath, campos);
+			if (text == null)
+			{
+				text = "";
+				error = "404 Not Found";
+			}
 		}
 
 		public static string EscapeURL(string s) => Uri.EscapeDataString(s);
