@@ -36,10 +36,10 @@ public static bool eligioPlaneta = false;
 public static string muestraMision=""; 
 public static int rangoMinimo = 0;
 /// <summary>
-/// Random.Range with ints excludes the maximum, so 0 to 29 picks rows 0 to 28 and the last row of
-/// arregloReactivos1 is never chosen.
+/// Random.Range with ints excludes the maximum, so 0 to 30 picks any of the 30 rows of
+/// arregloReactivos1.
 /// </summary>
-public static int rangoMaximo = 29;
+public static int rangoMaximo = 30;
 
 /// <summary>
 /// Indexed by NIVEL-1: on level 1 an asteroid spawns after every 2 planet spawns.
@@ -393,7 +393,7 @@ public static void InicioVariables(){
 	eligioPlaneta=false;
 	muestraMision="";
 	rangoMinimo = 0;
-	rangoMaximo = 29;
+	rangoMaximo = 30;
 	eleccionCorrecta=2;
 	eleccionPLanetCtrl=2;
 	// controles de la nave
