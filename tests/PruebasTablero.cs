@@ -1,37 +1,21 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
-
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // MueveNave's scoring of the board pieces that the fireBalls hit in the boss round.
 public class PruebasTablero
 {
-	private MueveNave tablero;
+	private readonly MueveNave tablero;
 
 	public PruebasTablero()
 	{
-		Motor.Reinicia();
-		MainControl.InicioVariables();
-		Motor.RegistraEscena("tablero", () =>
-		{
-			foreach (string nombre in new[] { "messages", "messages2", "messages3", "emoPicture" })
-				new GameObject(nombre).AddComponent<GUITexture>();
-			tablero = new GameObject("mueveNave").AddComponent<MueveNave>();
-			tablero.complementoMuestra = Texturas("muestra", 4);
-			tablero.complementoRespuestaOk = Texturas("respuesta", 6);
-			tablero.muestraImagen = Texturas("emo", 3);
-		});
-		Motor.CargaEscena("tablero");
+		Partida.Nivel();
+		tablero = Partida.Uno<MueveNave>();
 	}
-
-	private static Texture2D[] Texturas(string nombre, int cuantas) =>
-		Enumerable.Range(0, cuantas).Select(i => new Texture2D(1, 1) { name = nombre + i }).ToArray();
 
 	private void Golpea(int pieza)
 	{
 		tablero.muestraGrafico(pieza);
-		Motor.Cuadro(0.1f);
+		Partida.Corre(0.1f);
 	}
 
 	[Fact]
@@ -50,7 +34,7 @@ public class PruebasTablero
 		Golpea(5);
 		Assert.Equal(0, PlaneBehaviour.score);
 		Assert.Equal(0.25f, tablero.valorAcumulado);
-		Assert.Equal("muestra3", GameObject.Find("messages").guiTexture.texture.name);
+		Assert.Equal("muestra3", Partida.Textura("messages"));
 	}
 
 	[Fact]
@@ -70,5 +54,16 @@ public class PruebasTablero
 		Assert.Equal(-200, PlaneBehaviour.score);
 		Assert.Equal(0f, tablero.valorAcumulado);
 		Assert.Equal(0, MueveNave.unidadesRealizadas);
+	}
+
+	[Fact]
+	public void LaQuintaUnidadTerminaElJuego()
+	{
+		MueveNave.unidadesRealizadas = 4;
+		Golpea(2);
+		Golpea(11);
+		Assert.Equal("Conteo", Motor.escenaActual);
+		Partida.Corre(2.6f);
+		Assert.Equal("Resultado", Motor.escenaActual);
 	}
 }
