@@ -30,6 +30,7 @@ public void OnCollisionEnter(Collision collision) {
 			PlaneBehaviour.score+=10;
 			PlaneBehaviour.ComboAsteroide++;
 			cuentaAsteroides++;
+			PlaySound.sonidoNumero =34;
 
 			// A combo bonus fires only when the running streak equals an entry exactly, e.g. the
 			// 5th asteroid in a row adds 20 on top of the base 10.
@@ -45,7 +46,6 @@ public void OnCollisionEnter(Collision collision) {
 			Destroy(collision.gameObject);
 			Destroy(this.gameObject);
 			
-			PlaySound.sonidoNumero =34;
 	    	// Needs an object named "meteore" in the scene, otherwise Find returns null and this
 	    	// throws.
 	    	Transform bullitTransform =(Transform) Instantiate(bullitPrefab,

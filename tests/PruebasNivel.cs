@@ -98,6 +98,7 @@ public class PruebasNivel
 			Partida.Dispara(Partida.Uno<AsteroidControl>().gameObject);
 			Partida.Corre(0.1f);
 			premios[golpe] = PlaneBehaviour.score - antes - 10;
+			Assert.Equal(premios[golpe] != 0 ? "sonido35" : "sonido34", Partida.Sonidos.Last());
 		}
 		Assert.Equal(new[] { (5, 20), (7, 40), (10, 80), (15, 160), (20, 500) },
 			premios.Select((premio, golpe) => (golpe, premio)).Where(p => p.premio != 0));
