@@ -166,9 +166,7 @@ namespace UnityEngine
 
 	public class Coroutine { }
 
-	public class YieldInstruction { }
-
-	public class WaitForSeconds : YieldInstruction
+	public class WaitForSeconds
 	{
 		internal readonly float segundos;
 		public WaitForSeconds(float seconds) { segundos = seconds; }

@@ -18,8 +18,8 @@ public class PruebasEscenas
 	[Fact]
 	public void LasEscenasSeSiguenHastaElNivel()
 	{
-		MainControl.NIVEL = 0;
 		Partida.Carga(Escenas.Bienvenida);
+		MainControl.NIVEL = 0;
 		Partida.Corre(2.9f);
 		Assert.Equal(1, MainControl.NIVEL);
 		Assert.Equal(Escenas.Bienvenida, Motor.escenaActual);
