@@ -78,7 +78,7 @@ public class PuntajeDB : MonoBehaviour
         Application.ExternalCall("GameEnded", inicioDB.uidphp, 5, PlaneBehaviour.score, 1, 1);
     }
     
-    public virtual void  Puntaje()
+    public virtual IEnumerator Puntaje()
     {
         bool valida = true;
         numeroJuegos = numeroJuegos + 1;
@@ -86,7 +86,7 @@ public class PuntajeDB : MonoBehaviour
         // tomaremos la decision de si haremos el posted de los puntajes y maximos
         if (leerIdentificadorJuego == valida)
         {
-            StartCoroutine_Auto(GetMaxPuntajeFinal(inicioDB.uidphp));
+            yield return StartCoroutine_Auto(GetMaxPuntajeFinal(inicioDB.uidphp));
             variablePuntaje1 = puntajephpFinal;
         }
       

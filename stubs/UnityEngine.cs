@@ -164,7 +164,8 @@ namespace UnityEngine
 		public static void print(object mensaje) { Debug.Log(mensaje); }
 	}
 
-	public class Coroutine { }
+	// Yielded by another coroutine, it holds that one until this one has ended.
+	public class Coroutine { internal bool hecho; }
 
 	public class WaitForSeconds
 	{
@@ -326,6 +327,8 @@ namespace UnityEngine
 			public float hasta;
 			public int cuadro;
 			public WWW espera;
+			public Coroutine otra;
+			public readonly Coroutine fin = new Coroutine();
 		}
 
 		public static void RegistraEscena(string nombre, Action construye) { escenas[nombre] = construye; }
@@ -373,7 +376,11 @@ namespace UnityEngine
 			foreach (Rutina r in rutinas.ToList())
 			{
 				if (r.dueno.gameObject.destruido) rutinas.Remove(r);
-				else if (r.cuadro < cuadro && Time.time >= r.hasta && (r.espera == null || r.espera.isDone) && !Avanza(r)) rutinas.Remove(r);
+				else if (r.cuadro < cuadro && Time.time >= r.hasta && (r.espera == null || r.espera.isDone) && (r.otra == null || r.otra.hecho) && !Avanza(r))
+				{
+					rutinas.Remove(r);
+					r.fin.hecho = true;
+				}
 			}
 			GUI.textos.Clear();
 			foreach (MonoBehaviour s in scripts) if (!s.gameObject.destruido) Invoca(s, "OnGUI", null);
@@ -393,7 +400,8 @@ namespace UnityEngine
 		{
 			Rutina r = new Rutina { dueno = dueno, pasos = pasos };
 			if (Avanza(r)) rutinas.Add(r);
-			return new Coroutine();
+			else r.fin.hecho = true;
+			return r.fin;
 		}
 
 		private static bool Avanza(Rutina r)
@@ -402,6 +410,7 @@ namespace UnityEngine
 			r.cuadro = cuadro;
 			r.hasta = r.pasos.Current is WaitForSeconds w ? Time.time + w.segundos : 0f;
 			r.espera = r.pasos.Current as WWW;
+			r.otra = r.pasos.Current as Coroutine;
 			return true;
 		}
 

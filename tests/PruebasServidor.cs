@@ -34,6 +34,7 @@ public class PruebasServidor
 		inicioDB.uidphp = 7;
 		inicioDB.puntajephp = mejor;
 		PuntajeDB.leerIdentificadorJuego = false;
+		PuntajeDB.puntajephpFinal = 0;
 		DespliegaPuntaje.vioMaximos = vioMaximos;
 		Partida.Corre(0.1f);
 		GameObject.Find("PuntajeDB").SendMessage("Puntaje");
@@ -66,6 +67,16 @@ public class PruebasServidor
 		Assert.Equal(op != 0, Partida.servidor.juegos.ContainsKey(7));
 		if (op != 0) Assert.Equal("" + op, Partida.servidor.juegos[7]["myform_iOp"]);
 		Assert.Equal(op == 0 ? 0 : 500, Partida.servidor.mejores.GetValueOrDefault(7));
+	}
+
+	[Fact]
+	public void LaSegundaPartidaSeComparaConElMejorDelServidor()
+	{
+		Resultado(800, false);
+		Partida.servidor.mejores[7] = 800;
+		GameObject.Find("PuntajeDB").SendMessage("Puntaje");
+		Partida.Corre(0.1f);
+		Assert.Equal(("3", 800), (Partida.servidor.juegos[7]["myform_iOp"], PuntajeDB.puntajephpFinal));
 	}
 
 	[Fact]
