@@ -53,7 +53,6 @@ public static class Escenas
 		GameObject.Find("emoPicture").guiTexture.enabled = false;
 		GameObject.Find("InstruccionBB").guiText.enabled = false;
 		GameObject.Find("InstruccionBB2").guiText.enabled = false;
-		Objeto("meteore");
 		Objeto("TunelDentro");
 		Objeto("TunelDentro02");
 		Objeto("BarredoraEspacial", typeof(Collider), typeof(GarbageCollector));

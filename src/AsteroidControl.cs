@@ -46,10 +46,8 @@ public void OnCollisionEnter(Collision collision) {
 			Destroy(collision.gameObject);
 			Destroy(this.gameObject);
 			
-	    	// Needs an object named "meteore" in the scene, otherwise Find returns null and this
-	    	// throws.
 	    	Transform bullitTransform =(Transform) Instantiate(bullitPrefab,
-	    				GameObject.Find("meteore").transform.position, transform.rotation);
+	    				transform.position, transform.rotation);
 		}		
 		// The bullet is destroyed on every hit, including hits that do not yet break the asteroid.
 		Destroy(collision.gameObject);

@@ -78,11 +78,12 @@ public class PruebasNivel
 	{
 		Partida.Nivel().generaAsteroide();
 		AsteroidControl asteroide = Partida.Uno<AsteroidControl>();
+		Vector3 donde = asteroide.transform.position;
 		Partida.Dispara(asteroide.gameObject);
 		Assert.Equal((10, 1, 1), (PlaneBehaviour.score, AsteroidControl.cuentaAsteroides, PlaneBehaviour.ComboAsteroide));
 		Partida.Corre(0.1f);
 		Assert.Empty(Partida.Todos<AsteroidControl>());
-		Assert.Equal(GameObject.Find("meteore").transform.position, Partida.Uno<OverTimeAsteroid>().transform.position);
+		Assert.Equal(donde, Partida.Uno<OverTimeAsteroid>().transform.position);
 		Assert.Equal("sonido34", Partida.Sonidos.Last());
 	}
 
