@@ -15,10 +15,7 @@ public void OnCollisionEnter(Collision collision) {
 
 }}
 
-/// <summary>
-/// OnTriggerStay is used, but destroying this object makes the extra life apply only once.
-/// </summary>
-public void OnTriggerStay (Collider other) {
+public void OnTriggerEnter (Collider other) {
 	
 	string collide = other.gameObject.tag;
 	

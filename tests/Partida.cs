@@ -48,8 +48,8 @@ static class Partida
 
 	public static T Uno<T>() => Todos<T>().Last();
 
-	public static void TocaNave(Component blanco, string contacto = "OnTriggerEnter") =>
-		blanco.gameObject.SendMessage(contacto, GameObject.Find("nave").GetComponent(typeof(Collider)));
+	public static void TocaNave(Component blanco) =>
+		blanco.gameObject.SendMessage("OnTriggerEnter", GameObject.Find("nave").GetComponent(typeof(Collider)));
 
 	public static void Dispara(GameObject blanco) =>
 		blanco.SendMessage("OnCollisionEnter", new Collision(new GameObject("bala") { tag = "fireBall" }));

@@ -122,7 +122,7 @@ public class PruebasNivel
 	{
 		Partida.Nivel();
 		Assert.Equal(("fuel5", "health2"), (Partida.Textura("fuel"), Partida.Textura("vidas")));
-		Partida.TocaNave(Partida.Uno<GoldPlaneControl>(), "OnTriggerStay");
+		Partida.TocaNave(Partida.Uno<GoldPlaneControl>());
 		Partida.Corre(0.1f);
 		Assert.Equal((3, "health3", "sonido43"), (HealthControl.LIVES, Partida.Textura("vidas"), Partida.Sonidos.Last()));
 		Assert.Empty(Partida.Todos<GoldPlaneControl>());
