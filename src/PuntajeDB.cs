@@ -213,7 +213,7 @@ public class PuntajeDB : MonoBehaviour
 
             object[] dataPairs;
             dataPairs = buildDataPairs.ToArray();
-            pasoJuego = ((string[])dataPairs[0])[0];
+            identificadorJuego = ((string[])dataPairs[0])[0];
             Debug.Log("identificadorJuego:" + identificadorJuego);
         }
 
@@ -268,6 +268,7 @@ public class PuntajeDB : MonoBehaviour
             puntajephpFinal = int.Parse(puntajeMaxim);
         }
 
+        wF.Dispose();
     }
     
     public virtual void  Main()

@@ -53,7 +53,7 @@ public class PruebasServidor
 		puntaje.SendMessage("funcionIdentificadorJuego", 7);
 		puntaje.SendMessage("Puntaje");
 		Partida.Corre(0.1f);
-		Assert.Equal(("0", 500), (PuntajeDB.pasoJuego, PuntajeDB.puntajephpFinal));
+		Assert.Equal(("0", 500), (PuntajeDB.identificadorJuego, PuntajeDB.puntajephpFinal));
 	}
 
 	[Theory]
