@@ -103,6 +103,7 @@ public class inicioDB : MonoBehaviour
         yield return w;
         if (w.error != null)
         {
+            print(w.error);
         }
 
       
