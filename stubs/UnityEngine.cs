@@ -376,11 +376,7 @@ namespace UnityEngine
 			foreach (Rutina r in rutinas.ToList())
 			{
 				if (r.dueno.gameObject.destruido) rutinas.Remove(r);
-				else if (r.cuadro < cuadro && Time.time >= r.hasta && (r.espera == null || r.espera.isDone) && (r.otra == null || r.otra.hecho) && !Avanza(r))
-				{
-					rutinas.Remove(r);
-					r.fin.hecho = true;
-				}
+				else if (r.cuadro < cuadro && Time.time >= r.hasta && (r.espera == null || r.espera.isDone) && (r.otra == null || r.otra.hecho) && !Avanza(r)) rutinas.Remove(r);
 			}
 			GUI.textos.Clear();
 			foreach (MonoBehaviour s in scripts) if (!s.gameObject.destruido) Invoca(s, "OnGUI", null);
@@ -400,13 +396,13 @@ namespace UnityEngine
 		{
 			Rutina r = new Rutina { dueno = dueno, pasos = pasos };
 			if (Avanza(r)) rutinas.Add(r);
-			else r.fin.hecho = true;
 			return r.fin;
 		}
 
 		private static bool Avanza(Rutina r)
 		{
-			if (!r.pasos.MoveNext()) return false;
+			r.fin.hecho = !r.pasos.MoveNext();
+			if (r.fin.hecho) return false;
 			r.cuadro = cuadro;
 			r.hasta = r.pasos.Current is WaitForSeconds w ? Time.time + w.segundos : 0f;
 			r.espera = r.pasos.Current as WWW;
