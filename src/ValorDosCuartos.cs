@@ -1,4 +1,3 @@
-using Boo.Lang;
 using System;
 using UnityEngine;
 
@@ -14,7 +13,7 @@ public class ValorDosCuartos : MonoBehaviour
 	{
 		if (MueveNave.BigBossEnabled)
 		{
-			((Component)this).transform.Rotate(0f, 0f, Time.deltaTime * -20f);
+			transform.Rotate(0f, 0f, Time.deltaTime * -20f);
 		}
 	}
 

@@ -1,4 +1,3 @@
-using Boo.Lang;
 using System;
 using UnityEngine;
 
@@ -18,10 +17,10 @@ public class messageSpawn : MonoBehaviour
 		string etiqueta = collision.gameObject.tag;
 		if (etiqueta == "fireBall")
 		{
-			UnityEngine.Object.Destroy((UnityEngine.Object)collision.gameObject);
+			Destroy(collision.gameObject);
 			// The GameObject name must be the slot number, because MueveNave parses it as an
 			// index.
-			MueveNave.objectName = ((UnityEngine.Object)((Component)this).gameObject).name;
+			MueveNave.objectName = gameObject.name;
 		}
 	}
 
