@@ -1,8 +1,5 @@
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using System;
 using System.Collections;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -60,7 +57,7 @@ public class MueveNave : MonoBehaviour
 	public MueveNave()
 	{
 		// Wraps the nine-slot int array so slots can be read and written by spawn-point index.
-		relacionObjeto = new UnityScript.Lang.Array((System.Collections.IEnumerable)relacionObj);
+		relacionObjeto = new UnityScript.Lang.Array(relacionObj);
 	}
 
 	public virtual void Update()
@@ -82,34 +79,25 @@ public class MueveNave : MonoBehaviour
 	public virtual void controlaReactivo()
 	{
 		string spawnName = objectName;
-		int elegido = RuntimeServices.UnboxInt32(relacionObjeto[UnityBuiltins.parseInt(spawnName)]);
+		int elegido = (int)relacionObjeto[UnityBuiltins.parseInt(spawnName)];
 		// Scores the object that was hit, using its old index before the slot is given a new one.
 		muestraGrafico(elegido);
 		int nuevoIndice = UnityEngine.Random.Range(0, objeto.Length);
 		relacionObjeto[UnityBuiltins.parseInt(spawnName)] = nuevoIndice;
 		objectName = string.Empty;
-		object tagDestruir = arrTagObject[UnityBuiltins.parseInt(spawnName)];
-		if (!(tagDestruir is string))
-		{
-			tagDestruir = RuntimeServices.Coerce(tagDestruir, typeof(string));
-		}
+		string tagDestruir = (string)arrTagObject[UnityBuiltins.parseInt(spawnName)];
 		// Only the hit object is destroyed, because every object spawned in generaReactivo got its
 		// own tag.
-		UnityEngine.Object.Destroy((UnityEngine.Object)GameObject.FindWithTag((string)tagDestruir));
+		Destroy(GameObject.FindWithTag(tagDestruir));
 		GameObject spawnPoint = GameObject.Find(spawnName);
 		GameObject nuevoObjeto = objeto[nuevoIndice];
 		Vector3 position = spawnPoint.transform.position;
 		relacionObjeto[UnityBuiltins.parseInt(spawnName)] = nuevoIndice;
-		GameObject objetoEtiquetado = nuevoObjeto;
-		object tagNuevo = arrTagObject[UnityBuiltins.parseInt(spawnName)];
-		if (!(tagNuevo is string))
-		{
-			tagNuevo = RuntimeServices.Coerce(tagNuevo, typeof(string));
-		}
+		string tagNuevo = (string)arrTagObject[UnityBuiltins.parseInt(spawnName)];
 		// The tag is set on the prefab itself before instantiating, so the new copy inherits the
 		// slot's old tag.
-		objetoEtiquetado.tag = (string)tagNuevo;
-		UnityEngine.Object.Instantiate((UnityEngine.Object)nuevoObjeto, position, Quaternion.identity);
+		nuevoObjeto.tag = tagNuevo;
+		Instantiate(nuevoObjeto, position, Quaternion.identity);
 	}
 
 	/// <summary>
@@ -121,9 +109,9 @@ public class MueveNave : MonoBehaviour
 		GameObject messages1 = GameObject.Find("messages");
 		GameObject messages2 = GameObject.Find("messages2");
 		GameObject messages3 = GameObject.Find("messages3");
-		messages1.guiTexture.texture = (Texture)complementoRespuestaOk[4];
-		messages2.guiTexture.texture = (Texture)complementoRespuestaOk[4];
-		messages3.guiTexture.texture = (Texture)complementoRespuestaOk[4];
+		messages1.guiTexture.texture = complementoRespuestaOk[4];
+		messages2.guiTexture.texture = complementoRespuestaOk[4];
+		messages3.guiTexture.texture = complementoRespuestaOk[4];
 		int indice = 0;
 		while (indice < 9)
 		{
@@ -132,9 +120,9 @@ public class MueveNave : MonoBehaviour
 			relacionObjeto[indice] = elegido;
 			// A running counter makes each tag unique, such as "objeto0" up to "objeto8" on the
 			// first call.
-			reactivo.tag = (string)RuntimeServices.op_Addition("objeto", (object)evitaConfusion);
+			reactivo.tag = "objeto" + evitaConfusion;
 			arrTagObject[indice] = reactivo.tag;
-			UnityEngine.Object.Instantiate((UnityEngine.Object)reactivo, GameObject.Find((string)RuntimeServices.op_Addition("/arregloSpawn/", (object)indice)).transform.position, Quaternion.identity);
+			Instantiate(reactivo, GameObject.Find("/arregloSpawn/" + indice).transform.position, Quaternion.identity);
 			evitaConfusion++;
 			indice++;
 		}
@@ -180,7 +168,7 @@ public class MueveNave : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator verificaResultado()
 	{
-		int imprimeImagen = default(int);
+		int imprimeImagen = 0;
 		GameObject messages = GameObject.Find("messages");
 		// A zero-value hit resets the sum and counts as a miss.
 		if (valorObjeto == 0f)
@@ -242,19 +230,19 @@ public class MueveNave : MonoBehaviour
 		switch (imprimeImagen)
 		{
 		case 0:
-			messages.guiTexture.texture = (Texture)complementoMuestra[0];
+			messages.guiTexture.texture = complementoMuestra[0];
 			PlaySound.sonidoNumero = 33;
 			break;
 		case 1:
-			messages.guiTexture.texture = (Texture)complementoMuestra[1];
+			messages.guiTexture.texture = complementoMuestra[1];
 			PlaySound.sonidoNumero = 33;
 			break;
 		case 2:
-			messages.guiTexture.texture = (Texture)complementoMuestra[2];
+			messages.guiTexture.texture = complementoMuestra[2];
 			PlaySound.sonidoNumero = 33;
 			break;
 		case 3:
-			messages.guiTexture.texture = (Texture)complementoMuestra[3];
+			messages.guiTexture.texture = complementoMuestra[3];
 			PlaySound.sonidoNumero = 33;
 			break;
 		case 4:
@@ -293,23 +281,23 @@ public class MueveNave : MonoBehaviour
 		GameObject messages3 = GameObject.Find("messages3");
 		if (eleccionPLanetCtrl == 1)
 		{
-			messages3.guiTexture.texture = (Texture)complementoRespuestaOk[eleccionCorrecta];
+			messages3.guiTexture.texture = complementoRespuestaOk[eleccionCorrecta];
 			yield return new WaitForSeconds(0.5f);
 		}
 		else if (eleccionPLanetCtrl == 0)
 		{
 			PlaySound.sonidoNumero = 52;
-			messages2.guiTexture.texture = (Texture)complementoRespuestaOk[5];
-			messages3.guiTexture.texture = (Texture)complementoRespuestaOk[2];
+			messages2.guiTexture.texture = complementoRespuestaOk[5];
+			messages3.guiTexture.texture = complementoRespuestaOk[2];
 			yield return new WaitForSeconds(0.25f);
-			messages3.guiTexture.texture = (Texture)complementoRespuestaOk[3];
+			messages3.guiTexture.texture = complementoRespuestaOk[3];
 			StartCoroutine_Auto(emoImagen(1));
 		}
 		yield return new WaitForSeconds(0.15f);
 		valorPrevio = 2;
-		messages1.guiTexture.texture = (Texture)complementoRespuestaOk[4];
-		messages2.guiTexture.texture = (Texture)complementoRespuestaOk[4];
-		messages3.guiTexture.texture = (Texture)complementoRespuestaOk[4];
+		messages1.guiTexture.texture = complementoRespuestaOk[4];
+		messages2.guiTexture.texture = complementoRespuestaOk[4];
+		messages3.guiTexture.texture = complementoRespuestaOk[4];
 	}
 
 	/// <summary>
@@ -329,17 +317,17 @@ public class MueveNave : MonoBehaviour
 			PlaySound.sonidoNumero = 54;
 			yield return new WaitForSeconds(2f);
 			PlaySound.sonidoNumero = 55;
-			UnityEngine.Object.Destroy((UnityEngine.Object)GameObject.Find("TunelDentro"));
-			UnityEngine.Object.Destroy((UnityEngine.Object)GameObject.Find("TunelDentro02"));
+			Destroy(GameObject.Find("TunelDentro"));
+			Destroy(GameObject.Find("TunelDentro02"));
 			Time.timeScale = 0.5f;
 			mueveNaveOrion.position = new Vector3(-27f, 7f, -9090f);
 			generaReactivo();
 			GameObject instruccion1 = GameObject.Find("InstruccionBB");
-			((Behaviour)instruccion1.guiText).enabled = true;
+			instruccion1.guiText.enabled = true;
 			GameObject instruccion2 = GameObject.Find("InstruccionBB2");
-			((Behaviour)instruccion2.guiText).enabled = true;
+			instruccion2.guiText.enabled = true;
 			GameObject emoPicture = GameObject.Find("emoPicture");
-			((Behaviour)emoPicture.guiTexture).enabled = true;
+			emoPicture.guiTexture.enabled = true;
 			Time.timeScale = 1f;
 		}
 	}
@@ -350,16 +338,15 @@ public class MueveNave : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator emoImagen(int muestraOk)
 	{
-		GameObject tempObj = GameObject.Find("emoPicture");
-		int counter = default(int);
-		tempObj.guiTexture.texture = (Texture)muestraImagen[muestraOk + 1];
-		for (counter = 0; counter <= 100; counter += 5)
+		GameObject emoPicture = GameObject.Find("emoPicture");
+		emoPicture.guiTexture.texture = muestraImagen[muestraOk + 1];
+		for (int counter = 0; counter <= 100; counter += 5)
 		{
 			yield return new WaitForSeconds(0.015f);
-			tempObj.guiTexture.pixelInset = new Rect(180f, -135f, (float)counter, (float)counter);
+			emoPicture.guiTexture.pixelInset = new Rect(180f, -135f, counter, counter);
 		}
 		yield return new WaitForSeconds(1f);
-		tempObj.guiTexture.texture = (Texture)muestraImagen[0];
+		emoPicture.guiTexture.texture = muestraImagen[0];
 	}
 
 	public virtual void Main()
