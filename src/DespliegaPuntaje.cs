@@ -1,9 +1,6 @@
-using Boo.Lang.Runtime;
 using System;
 using System.Collections;
-using System.Runtime.CompilerServices;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class DespliegaPuntaje : MonoBehaviour
@@ -18,7 +15,7 @@ public class DespliegaPuntaje : MonoBehaviour
 
 	public object i;
 
-	public Rect windowRect = new Rect((float)(Screen.width / 2 - 162), 100f, 615f, 235f);
+	public Rect windowRect = new Rect(Screen.width / 2 - 162, 100f, 615f, 235f);
 
 	private bool hayInfo;
 
@@ -52,11 +49,9 @@ public class DespliegaPuntaje : MonoBehaviour
 			char commaChar = ',';
 			string[] dataLines = hs_get.text.Split(returnChar);
 			ArrayList buildDataPairs = new ArrayList();
-			int indice = 0;
-			string[] lineas = dataLines;
-			for (int total = lineas.Length; indice < total; indice++)
+			for (int indice = 0; indice < dataLines.Length; indice++)
 			{
-				string[] dataPair = lineas[indice].Split(commaChar);
+				string[] dataPair = dataLines[indice].Split(commaChar);
 				buildDataPairs.Add(dataPair);
 			}
 			dataPairs = buildDataPairs.ToArray();
@@ -86,9 +81,9 @@ public class DespliegaPuntaje : MonoBehaviour
 			// Expects at least two fields per row; a row without a comma would fail at par[1].
 			string[] par = (string[])pares[(int)i];
 			// Each row sits 30 pixels below the one before.
-			GUI.Label(new Rect((float)(Screen.width / 2 - 170), (float)(Screen.height - (420 - desplazamiento)), 90f, 50f), par[0]);
-			GUI.Label(new Rect((float)(Screen.width / 2 + 150), (float)(Screen.height - (420 - desplazamiento)), 90f, 50f), par[1]);
-			GUI.Label(new Rect((float)(Screen.width / 2 - 200), (float)(Screen.height - (420 - desplazamiento)), 90f, 50f), string.Empty + ((int)i + 1));
+			GUI.Label(new Rect(Screen.width / 2 - 170, Screen.height - (420 - desplazamiento), 90f, 50f), par[0]);
+			GUI.Label(new Rect(Screen.width / 2 + 150, Screen.height - (420 - desplazamiento), 90f, 50f), par[1]);
+			GUI.Label(new Rect(Screen.width / 2 - 200, Screen.height - (420 - desplazamiento), 90f, 50f), string.Empty + ((int)i + 1));
 		}
 	}
 

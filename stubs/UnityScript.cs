@@ -1,20 +1,7 @@
-// Stand-in for the UnityScript runtime (Boo.Lang.dll and UnityScript.Lang.dll), which no registry
-// serves: only the members that the game's converted scripts call.
-using System;
+// Stand-in for the UnityScript runtime (UnityScript.Lang.dll), which no registry serves: only the
+// members that the game's converted scripts call.
 using System.Collections;
 using System.Collections.Generic;
-
-namespace Boo.Lang.Runtime
-{
-	public static class RuntimeServices
-	{
-		public static int UnboxInt32(object valor) => Convert.ToInt32(valor);
-
-		public static object Coerce(object valor, Type tipo) => Convert.ChangeType(valor, tipo);
-
-		public static object op_Addition(string izquierda, object derecha) => izquierda + derecha;
-	}
-}
 
 namespace UnityScript.Lang
 {
