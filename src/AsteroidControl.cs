@@ -46,7 +46,7 @@ public void OnCollisionEnter(Collision collision) {
 			Destroy(collision.gameObject);
 			Destroy(this.gameObject);
 			
-	    	Transform bullitTransform =(Transform) Instantiate(bullitPrefab,
+	    	Instantiate(bullitPrefab,
 	    				transform.position, transform.rotation);
 		}		
 		// The bullet is destroyed on every hit, including hits that do not yet break the asteroid.
