@@ -199,10 +199,8 @@ public void generaPlaneta(){
 	// passed.
 	if(!eligioPlaneta){
 		
-		int enemyNextStepTwo =0;
+		int posicionSegundoPlaneta =0;
 		int randNumero = Random.Range(rangoMinimo , rangoMaximo);
-
-		int pSwitch = 0;
 
 		eliminaPlaneta();
 	
@@ -212,7 +210,7 @@ public void generaPlaneta(){
 		// second at position minus 100.
 		positionObject = positionObject -190;
 		
-		enemyNextStepTwo +=  (positionObject +90);
+		posicionSegundoPlaneta +=  (positionObject +90);
 		
 		Vector3 spawnPoint = new Vector3 (Random.Range(rngXmin, rngXmax),Random.Range(rngYmin, rngYmax), positionObject);
 		// These four components are fetched but never used.
@@ -237,14 +235,14 @@ public void generaPlaneta(){
 				Instantiate(prefabPlanetFracOpB[int.Parse(arregloReactivos1[randNumero][3])-2], spawnPoint, Quaternion.identity);
 				PlanetaFraccionOpB.guardaValor(true);
 			
-				spawnPoint = new Vector3 (Random.Range(rngXmin, rngXmax),Random.Range(rngYmin, rngYmax), enemyNextStepTwo);
+				spawnPoint = new Vector3 (Random.Range(rngXmin, rngXmax),Random.Range(rngYmin, rngYmax), posicionSegundoPlaneta);
 				Instantiate(prefabPlanetFracOp[int.Parse(arregloReactivos1[randNumero][4])-2], spawnPoint, Quaternion.identity);
 				PlanetaFraccionOp.guardaValor(false);
 			}else{
 				Instantiate(prefabPlanetFracOp[int.Parse(arregloReactivos1[randNumero][4])-2], spawnPoint, Quaternion.identity);
 				PlanetaFraccionOp.guardaValor(false);
 			
-				spawnPoint = new Vector3 (Random.Range(rngXmin, rngXmax),Random.Range(rngYmin, rngYmax), enemyNextStepTwo);
+				spawnPoint = new Vector3 (Random.Range(rngXmin, rngXmax),Random.Range(rngYmin, rngYmax), posicionSegundoPlaneta);
 				Instantiate(prefabPlanetFracOpB[int.Parse(arregloReactivos1[randNumero][3])-2], spawnPoint, Quaternion.identity);
 				PlanetaFraccionOpB.guardaValor(true);
 				
@@ -253,7 +251,7 @@ public void generaPlaneta(){
 		
 			// Stores the nearer planet's z; once the spawn point passes 91 units beyond it,
 			// verificaFaltaDePlanetas frees the slot for the next pair.
-			posicionPlanetaLejano = enemyNextStepTwo;
+			posicionPlanetaLejano = posicionSegundoPlaneta;
 			
 			generaPersonajesMalos();
 
