@@ -80,23 +80,22 @@ public class PuntajeDB : MonoBehaviour
     
     public virtual IEnumerator Puntaje()
     {
-        bool valida = true;
         numeroJuegos = numeroJuegos + 1;
-        int variablePuntaje1;
+        int mejorPuntaje;
         // tomaremos la decision de si haremos el posted de los puntajes y maximos
-        if (leerIdentificadorJuego == valida)
+        if (leerIdentificadorJuego)
         {
             yield return StartCoroutine_Auto(GetMaxPuntajeFinal(inicioDB.uidphp));
-            variablePuntaje1 = puntajephpFinal;
+            mejorPuntaje = puntajephpFinal;
         }
       
         else
         {
-            variablePuntaje1 = inicioDB.puntajephp;
+            mejorPuntaje = inicioDB.puntajephp;
             identificadorJuego = 0;
         }
 
-        if ((variablePuntaje1 == 0) && (!(leerIdentificadorJuego)))
+        if ((mejorPuntaje == 0) && (!(leerIdentificadorJuego)))
         {
             op = 1;
             leerIdentificadorJuego = true;
@@ -107,7 +106,7 @@ public class PuntajeDB : MonoBehaviour
       
         else
         {
-            if (variablePuntaje1 < PlaneBehaviour.score)
+            if (mejorPuntaje < PlaneBehaviour.score)
             {
                 if (!(DespliegaPuntaje.vioMaximos))
                 {
@@ -155,8 +154,6 @@ public class PuntajeDB : MonoBehaviour
             print("There was an error posting the high score: " + hs_post.error);
         }
 
-        string formText;
-        formText = hs_post.text;
         hs_post.Dispose();
     }
     
@@ -178,8 +175,6 @@ public class PuntajeDB : MonoBehaviour
             print("There was an error posting the high score: " + hs_postMax.error);
         }
 
-        string formText;
-        formText = hs_postMax.text;
         hs_postMax.Dispose();
     }
     
@@ -199,8 +194,8 @@ public class PuntajeDB : MonoBehaviour
 
         else
         {
-            var returnChar = "\n"[0];
-            var commaChar = ","[0];
+            char returnChar = '\n';
+            char commaChar = ',';
             string[] dataLines;
             dataLines = hs_get.text.Split(returnChar);
             var buildDataPairs = new ArrayList();
@@ -217,8 +212,6 @@ public class PuntajeDB : MonoBehaviour
             Debug.Log("identificadorJuego:" + identificadorJuego);
         }
 
-        string formTextB;
-        formTextB = hs_get.text;
         hs_get.Dispose();
     }
     
@@ -238,34 +231,32 @@ public class PuntajeDB : MonoBehaviour
 
         else
         {
-            var returnChar = "\n"[0];
-            var commaChar = ","[0];
-            string[] dataLi;
-            dataLi = wF.text.Split(returnChar);
-            var buildDataPai = new ArrayList();
-            for (int i = 0; i < dataLi.Length; i++)
+            char returnChar = '\n';
+            char commaChar = ',';
+            string[] dataLines;
+            dataLines = wF.text.Split(returnChar);
+            var buildDataPairs = new ArrayList();
+            for (int i = 0; i < dataLines.Length; i++)
             {
                 string[] dataPair;
-                dataPair = dataLi[i].Split(commaChar);
-                buildDataPai.Add(dataPair);
+                dataPair = dataLines[i].Split(commaChar);
+                buildDataPairs.Add(dataPair);
             }
 
             object[] dataPairs;
-            dataPairs = buildDataPai.ToArray();
-            string formT;
-            formT = wF.text;
-            string puntajeMaxim;
+            dataPairs = buildDataPairs.ToArray();
+            string puntajeMaximo;
             if (dataPairs.Length == 1)
             {
-                puntajeMaxim = "0";
+                puntajeMaximo = "0";
             }
 
             else
             {
-                puntajeMaxim = ((string[])dataPairs[0])[0];
+                puntajeMaximo = ((string[])dataPairs[0])[0];
             }
 
-            puntajephpFinal = int.Parse(puntajeMaxim);
+            puntajephpFinal = int.Parse(puntajeMaximo);
         }
 
         wF.Dispose();
