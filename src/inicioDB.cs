@@ -120,10 +120,10 @@ public class inicioDB : MonoBehaviour
     {
 
         
-        int cero;
-        cero = 0;
+        int op;
+        op = 0;
         string envioDatosA;
-        envioDatosA = UrlName + "sUsuario=" + WWW.EscapeURL(Convert.ToString(sUsuario)) + "&op=" + cero;
+        envioDatosA = UrlName + "sUsuario=" + WWW.EscapeURL(Convert.ToString(sUsuario)) + "&op=" + op;
         WWW wFirst;
         wFirst = new WWW(envioDatosA);
         yield return wFirst;
@@ -134,8 +134,8 @@ public class inicioDB : MonoBehaviour
 
         else
         {
-            var returnCharP = "\n"[0];
-            var commaCharP = ","[0];
+            char returnCharP = '\n';
+            char commaCharP = ',';
             string[] dataLinesP;
             dataLinesP = wFirst.text.Split(returnCharP);
             var buildDataPairsP = new ArrayList();
@@ -185,8 +185,8 @@ public class inicioDB : MonoBehaviour
 
         else
         {
-            var returnCharDa = "\n"[0];
-            var commaCharDa = ","[0];
+            char returnCharDa = '\n';
+            char commaCharDa = ',';
             string[] dataLinesDa;
             dataLinesDa = wD.text.Split(returnCharDa);
             var buildDataPairsDa = new ArrayList();
@@ -222,8 +222,8 @@ public class inicioDB : MonoBehaviour
 
         else
         {
-            var returnChar = "\n"[0];
-            var commaChar = ","[0];
+            char returnChar = '\n';
+            char commaChar = ',';
             string[] dataLines;
             dataLines = w.text.Split(returnChar);
             var buildDataPairs = new ArrayList();
@@ -237,27 +237,25 @@ public class inicioDB : MonoBehaviour
             object[] dataPairs;
             dataPairs = buildDataPairs.ToArray();
             sName = w.text;
-            string puntajeMaxim;
+            string puntajeMaximo;
             if (dataPairs.Length == 1)
             {
-                puntajeMaxim = "0";
+                puntajeMaximo = "0";
             }
 
             else
             {
-                puntajeMaxim = ((string[])dataPairs[0])[0];
+                puntajeMaximo = ((string[])dataPairs[0])[0];
             }
 
-            PuntajeUsuarioMax = puntajeMaxim;
-            puntajephp = int.Parse(puntajeMaxim);
+            PuntajeUsuarioMax = puntajeMaximo;
+            puntajephp = int.Parse(puntajeMaximo);
         }
 
     }
     
     public virtual IEnumerator getidSession()
     {
-        UnityScript.Lang.Array formText = new UnityScript.Lang.Array();
-        object inctext = null;
         string URL;
         URL = "http://juegos.example/canales/espacio/tanque-lleno";
         WWW w;
@@ -271,8 +269,8 @@ public class inicioDB : MonoBehaviour
       
         else
         {
-            var returnCharP = "$"[0];
-            var commaCharP = "*"[0];
+            char returnCharP = '$';
+            char commaCharP = '*';
             string[] dataLinesP;
             dataLinesP = w.text.Split(returnCharP);
             var buildDataPairsP = new ArrayList();
